@@ -3,6 +3,7 @@ namespace CDCatalog.Codes
 	/// <summary>
 	/// Helper class to pass event arguments including data for new CD created by win32_logicaldisk
 	/// </summary>
+	[System.Serializable]
 	public class CDInsertEventArgs
 	{
 		/// <summary>

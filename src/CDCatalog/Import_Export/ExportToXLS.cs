@@ -114,8 +114,7 @@ namespace CDCatalog.Import_Export
             writer.WriteLine("xmlns:x=\"urn:schemas-microsoft-com:office:excel\"");
             writer.WriteLine("xmlns=\"http://www.w3.org/TR/REC-html40\">");
             writer.WriteLine("<head>");
-            // The page declares Windows-1254 while export writes with Encoding.Default, so
-            // characters only come out as declared when the system code page is the same.
+            // The page declares Windows-1254, the encoding export writes in.
             writer.WriteLine("<meta http-equiv=Content-Type content=\"text/html; charset=Windows-1254\">");
             writer.WriteLine("<meta name=ProgId content=Excel.Sheet>");
             writer.WriteLine("</head>");
@@ -142,7 +141,7 @@ namespace CDCatalog.Import_Export
         {
             // Overwrites any existing file; the header always comes before the rows and the footer
             // after, so an empty catalogue still yields a valid table with just the header row.
-            StreamWriter writer = new StreamWriter(fileName, false, Encoding.Default);
+            StreamWriter writer = new StreamWriter(fileName, false, Encoding.GetEncoding("Windows-1254"));
             this.writeXLSHeader(writer);
             foreach (MakBaseObject obj in this.db.Root.Children)
             {
