@@ -79,10 +79,10 @@ namespace CDCatalog.Codes
                 eve.Caption = dir.Name;
                 eve.Description = dir.FullName;
                 eve.DeviceID = dir.FullName;
-                // The drive root is everything before the first backslash, e.g. "D:" from
-                // "D:\Music\Rock"; sizes and file system describe that whole drive, not the
+                // The drive root of the path, e.g. "D:\" from "D:\Music\Rock", or "/" from
+                // "/home/music"; sizes and file system describe that whole drive, not the
                 // folder.
-                DriveInfo drv = new DriveInfo(eve.DeviceID.Substring(0, eve.DeviceID.IndexOf("\\")));
+                DriveInfo drv = new DriveInfo(Path.GetPathRoot(eve.DeviceID));
                 eve.FileSystem = drv.DriveFormat;
                 eve.FreeSpace = drv.AvailableFreeSpace.ToString();
                 eve.Name = dir.Name;
