@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Windows.Forms;
 using CDCatalog.Codes;
+using Valnenor.DBSystem;
 using Xunit;
 
 namespace CDCatalog.Tests
@@ -156,6 +159,32 @@ namespace CDCatalog.Tests
                 dup2(stdout, 1);
             }
             Assert.Equal(new[] { "set cdaudio!" + drive + " door open", "set cdaudio!" + drive + " door closed" }, File.ReadAllLines(output));
+        }
+
+        [Fact]
+        public void MainFormCataloguesADiscPutInWithItsFoldersAndFiles()
+        {
+            string catalog = Path.Combine(Application.StartupPath, "catalog.dat");
+            File.Delete(catalog);
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                insert("discA");
+                for (int i = 0; i < 100 && !File.Exists(catalog); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                form.Close();
+            }
+            MakCD disc = (MakCD)new MakDBManager(catalog).Root.Children.Single();
+            File.Delete(catalog);
+
+            Assert.Equal("discA", disc.VolumeLabel);
+            Assert.Equal(5, disc.Capacity);
+            MakFolder music = (MakFolder)Valnenor.Util.DeSerialize(disc).Single();
+            MakFile song = (MakFile)music.Children.Single();
+            Assert.Equal(new object[] { "music", "song.mp3", ".mp3", 5L }, new object[] { music.Name, song.Name, song.Type, song.Size });
         }
     }
 }
