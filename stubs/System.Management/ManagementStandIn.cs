@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private string query;
 
@@ -35,6 +35,11 @@ namespace System.Management
                 }
             }
             return found;
+        }
+
+        // The searcher holds no connection here, so there is nothing to release.
+        public void Dispose()
+        {
         }
 
         private static bool matches(ManagementObject disk, string where)
@@ -145,8 +150,12 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : List<ManagementObject>
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
     {
+        // The rows are plain objects here, so there is nothing to release.
+        public void Dispose()
+        {
+        }
     }
 
     public class ManagementObject

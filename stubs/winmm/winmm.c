@@ -4,7 +4,7 @@
 #include <stdint.h>
 #include <stdio.h>
 
-void mciSendStringA(const char *command, const char *returnString, int64_t returnLength, int64_t callback)
+void mciSendStringA(const char *command, char *returnString, uint32_t returnLength, void *callback)
 {
     printf("%s\n", command);
     fflush(stdout);

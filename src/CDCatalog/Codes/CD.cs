@@ -186,7 +186,7 @@ namespace CDCatalog.Codes
 						strSizeDesc=" TByte(s)";
 					}
 				}
-				return dblInterimSize.ToString("N") + strSizeDesc + " (" + lngFreeSpace.ToString() + " bytes)";	
+				return dblInterimSize.ToString("N") + strSizeDesc + " (" + lngFreeSpace.ToString() + " Kbyte(s))";	
 			}
 		}
 		/// <summary>
@@ -222,7 +222,7 @@ namespace CDCatalog.Codes
 						strSizeDesc=" TByte(s)";
 					}
 				}
-				return dblInterimSize.ToString("N") + strSizeDesc + " (" + lngCapacity.ToString() + " bytes)";	
+				return dblInterimSize.ToString("N") + strSizeDesc + " (" + lngCapacity.ToString() + " Kbyte(s))";	
 			}
 		}
 		public Folder FileSystem

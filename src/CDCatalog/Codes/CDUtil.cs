@@ -26,7 +26,7 @@ namespace CDCatalog.Codes
         private const uint DRIVE_CDROM = 5;
 
         [DllImport("winmm.dll")]
-        public static extern void mciSendStringA(string lpstrCommand, string lpstrReturnString, long uReturnLength, long hwndCallback);
+        public static extern void mciSendStringA(string lpstrCommand, string lpstrReturnString, uint uReturnLength, IntPtr hwndCallback);
 
         public MainForm mainForm = null;
         private Thread thread;
@@ -103,9 +103,9 @@ namespace CDCatalog.Codes
             // empty drives never match and no event is raised for them.
             ManagementObjectSearcher query1 = new ManagementObjectSearcher("select * from Win32_LogicalDisk where DriveType=" + DRIVE_CDROM + " and Size > 0");
             ManagementObjectCollection queryCollection1 = query1.Get();
-            // Entries from CDDrives look like "E: Label", so the part before the first space is
-            // the device ID that WMI reports, e.g. "E:".
-            drive = drive.Split(" ".ToCharArray())[0];
+            // Entries from CDDrives look like "E:\ Label", so the part before the first space,
+            // without its trailing backslash, is the device ID that WMI reports, e.g. "E:".
+            drive = drive.Split(" ".ToCharArray())[0].TrimEnd('\\');
 
             foreach (ManagementObject mo in queryCollection1)
             {
@@ -147,9 +147,8 @@ namespace CDCatalog.Codes
                     {
                         eve.Size = Size.Value.ToString();
                     }
-                    // Unlike the other properties this one is read without a null check on its
-                    // value.
-                    eve.VolumeName = mo.Properties["VolumeName"].Value.ToString();
+                    // A disc without a label has no value here, which gives an empty name.
+                    eve.VolumeName = Convert.ToString(mo.Properties["VolumeName"].Value);
                     var VolumeSerialNumber = mo.Properties["VolumeSerialNumber"];
                     if (VolumeSerialNumber != null)
                     {
@@ -222,7 +221,7 @@ namespace CDCatalog.Codes
                         {
                             eve.Size = Size.Value.ToString();
                         }
-                        eve.VolumeName = mo.Properties["VolumeName"].Value.ToString();
+                        eve.VolumeName = Convert.ToString(mo.Properties["VolumeName"].Value);
                         var VolumeSerialNumber = mo.Properties["VolumeSerialNumber"];
                         if (VolumeSerialNumber != null)
                         {
@@ -240,6 +239,8 @@ namespace CDCatalog.Codes
                         drv.Remove(tmp);
                     }
                 }
+                queryCollection1.Dispose();
+                query1.Dispose();
                 drv = newDrv;
                 // Sets the polling interval; a disc inserted and removed within one second can go
                 // unnoticed.
@@ -276,7 +277,7 @@ namespace CDCatalog.Codes
                 // the first such disc wins.
                 if (drive.IndexOf(mo["DeviceID"].ToString()) > -1)
                 {
-                    return mo["VolumeName"].ToString();
+                    return Convert.ToString(mo["VolumeName"]);
                 }
             }
             // Returned when no disc with a size is found for the drive, i.e. the drive is empty.
@@ -326,7 +327,7 @@ namespace CDCatalog.Codes
             {
                 // MCI addresses the drive as "cdaudio!" plus the letter; failures are swallowed so
                 // a missing drive leaves the UI untouched.
-                mciSendStringA("set cdaudio!" + driveLetter + " door open", returnValue, 0, 0);
+                mciSendStringA("set cdaudio!" + driveLetter + " door open", returnValue, 0, IntPtr.Zero);
             }
             catch (Exception)
             {
@@ -339,7 +340,7 @@ namespace CDCatalog.Codes
             try
             {
                 // Same MCI form as eject; drives without a motorised tray may ignore the command.
-                mciSendStringA("set cdaudio!" + driveLetter + " door closed", returnValue, 0, 0);
+                mciSendStringA("set cdaudio!" + driveLetter + " door closed", returnValue, 0, IntPtr.Zero);
             }
             catch (Exception)
             {
