@@ -26,7 +26,7 @@ namespace CDCatalog.Forms
             this.button1 = new System.Windows.Forms.Button();
             this.target = new System.Windows.Forms.GroupBox();
             this.listView1 = new System.Windows.Forms.ListView();
-            this.ımageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.saveDialog = new System.Windows.Forms.SaveFileDialog();
             this.panel1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
@@ -114,7 +114,7 @@ namespace CDCatalog.Forms
             listViewItem1,
             listViewItem2,
             listViewItem3});
-            this.listView1.LargeImageList = this.ımageList1;
+            this.listView1.LargeImageList = this.imageList1;
             this.listView1.Location = new System.Drawing.Point(3, 16);
             this.listView1.Name = "listView1";
             this.listView1.Size = new System.Drawing.Size(318, 162);
@@ -122,17 +122,17 @@ namespace CDCatalog.Forms
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.SelectedIndexChanged += new System.EventHandler(this.listView1_SelectedIndexChanged);
             // 
-            // ımageList1
+            // imageList1
             // 
-            this.ımageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ımageList1.ImageStream")));
-            this.ımageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.ımageList1.Images.SetKeyName(0, "format_xml.png");
-            this.ımageList1.Images.SetKeyName(1, "access_icon.gif");
-            this.ımageList1.Images.SetKeyName(2, "images3.jpg");
-            this.ımageList1.Images.SetKeyName(3, "image010.jpg");
-            this.ımageList1.Images.SetKeyName(4, "odbc.png");
-            this.ımageList1.Images.SetKeyName(5, "sqlserver.png");
-            this.ımageList1.Images.SetKeyName(6, "format_text.png");
+            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList1.Images.SetKeyName(0, "format_xml.png");
+            this.imageList1.Images.SetKeyName(1, "access_icon.gif");
+            this.imageList1.Images.SetKeyName(2, "images3.jpg");
+            this.imageList1.Images.SetKeyName(3, "image010.jpg");
+            this.imageList1.Images.SetKeyName(4, "odbc.png");
+            this.imageList1.Images.SetKeyName(5, "sqlserver.png");
+            this.imageList1.Images.SetKeyName(6, "format_text.png");
             // 
             // saveDialog
             // 
@@ -161,7 +161,7 @@ namespace CDCatalog.Forms
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.GroupBox target;
         private System.Windows.Forms.ListView listView1;
-        private System.Windows.Forms.ImageList ımageList1;
+        private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.SaveFileDialog saveDialog;
     }
 }
