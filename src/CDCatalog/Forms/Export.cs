@@ -59,8 +59,8 @@ namespace CDCatalog.Forms
 
                     if (this.saveDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ExportToXLS xml = new ExportToXLS(this.db, this.saveDialog.FileName);
-                        xml.export();
+                        ExportToXLS xls = new ExportToXLS(this.db, this.saveDialog.FileName);
+                        xls.export();
                         MessageBox.Show("Export completed successfully", "Finished", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     break;
@@ -71,8 +71,8 @@ namespace CDCatalog.Forms
 
                     if (this.saveDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ExportToCSV xml = new ExportToCSV(this.db, this.saveDialog.FileName);
-                        xml.export();
+                        ExportToCSV csv = new ExportToCSV(this.db, this.saveDialog.FileName);
+                        csv.export();
                         MessageBox.Show("Export completed successfully", "Finished", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     break;
