@@ -52,9 +52,9 @@ namespace CDCatalog.Import_Export
                     writer.Write("\"{0}\";", CD.Capacity);
                     writer.Write("\"{0}\";", CD.FreeSpace);
                     writer.WriteLine("\"{0}\";", CD.Created);
-                    foreach (MakBaseObject cd in CD.Children)
+                    foreach (MakBaseObject obj in CD.Children)
                     {
-                        store(writer, cd, "");
+                        store(writer, obj, "");
                     }
                     break;
                 case "MakFolder":

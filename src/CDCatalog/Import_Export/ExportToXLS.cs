@@ -62,9 +62,9 @@ namespace CDCatalog.Import_Export
                     writer.WriteLine("<td>{0}</td>", CD.Shelf);
                     writer.WriteLine("<td>{0}</td>", CD.Capacity);
                     writer.WriteLine("</tr>");
-                    foreach (MakBaseObject cd in CD.Children)
+                    foreach (MakBaseObject obj in CD.Children)
                     {
-                        store(writer, cd, "");
+                        store(writer, obj, "");
                     }
                     break;
                 case "MakFolder":

@@ -64,9 +64,9 @@ namespace CDCatalog.Import_Export
                     // Dates and numbers use their default ToString, so the format follows the
                     // current culture.
                     writer.WriteLine("<created>{0}</created>", CD.Created);
-                    foreach (MakBaseObject cd in CD.Children)
+                    foreach (MakBaseObject obj in CD.Children)
                     {
-                        store(writer, cd, "");
+                        store(writer, obj, "");
                     }
                     writer.WriteLine("</catalog>");
                     break;
