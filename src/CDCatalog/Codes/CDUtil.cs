@@ -181,9 +181,9 @@ namespace CDCatalog.Codes
                 {
                     // Keying on drive plus serial means swapping discs in the same drive counts as
                     // a new insertion, e.g. "E: - 1A2B" becomes "E: - 3C4D".
-                    string tmp = string.Format("{0} - {1}", mo["DeviceID"], mo["VolumeSerialNumber"]);
+                    string key = string.Format("{0} - {1}", mo["DeviceID"], mo["VolumeSerialNumber"]);
 
-                    if (!drv.Contains(tmp))
+                    if (!drv.Contains(key))
                     {
                         CDInsertEventArgs eve = new CDInsertEventArgs();
                         var Caption = mo.Properties["Caption"];
@@ -228,15 +228,15 @@ namespace CDCatalog.Codes
                             eve.VolumeSerialNumber = VolumeSerialNumber.Value.ToString();
                         }
                         cdInserted(this, eve);
-                        newDrv.Add(tmp);
+                        newDrv.Add(key);
                     }
                     else
                     {
                         // Keys still present carry over to the next pass; keys for removed discs
                         // are dropped when the list is replaced, so reinserting a disc reports it
                         // again.
-                        newDrv.Add(tmp);
-                        drv.Remove(tmp);
+                        newDrv.Add(key);
+                        drv.Remove(key);
                     }
                 }
                 queryCollection1.Dispose();
@@ -322,12 +322,11 @@ namespace CDCatalog.Codes
 
         public void eject(string driveLetter)
         {
-            string returnValue = "";
             try
             {
                 // MCI addresses the drive as "cdaudio!" plus the letter; failures are swallowed so
                 // a missing drive leaves the UI untouched.
-                mciSendStringA("set cdaudio!" + driveLetter + " door open", returnValue, 0, IntPtr.Zero);
+                mciSendStringA("set cdaudio!" + driveLetter + " door open", null, 0, IntPtr.Zero);
             }
             catch (Exception)
             {
@@ -336,11 +335,10 @@ namespace CDCatalog.Codes
 
         public void close(string driveLetter)
         {
-            string returnValue = "";
             try
             {
                 // Same MCI form as eject; drives without a motorised tray may ignore the command.
-                mciSendStringA("set cdaudio!" + driveLetter + " door closed", returnValue, 0, IntPtr.Zero);
+                mciSendStringA("set cdaudio!" + driveLetter + " door closed", null, 0, IntPtr.Zero);
             }
             catch (Exception)
             {
